@@ -17,7 +17,6 @@ public class Back : MonoBehaviour
 
     public virtual void OnGUI ()
     {
-        Event e = Event.current;
         // Escape returns to the Menu scene from whichever scene holds this component.
         if (Input.GetKey(KeyCode.Escape)) {
             Application.LoadLevel("Menu");

@@ -96,7 +96,6 @@ public class MenuSelector : MonoBehaviour
 
     public virtual void OnGUI ()
     {
-        Event e = Event.current;
         if (Input.GetKey(KeyCode.Escape)) {
             Application.Quit();
         }

@@ -139,11 +139,6 @@ namespace UnityEngine
         Escape
     }
 
-    public class Event
-    {
-        public static Event current;
-    }
-
     public static class Input
     {
         public static Touch[] touches = new Touch[0];
