@@ -50,9 +50,8 @@ public class MenuSelector : MonoBehaviour
                 // and the right third runs up to 999.
                 if (Input.mousePosition.x < (Screen.width / 3)) {
                     if (Input.GetTouch(0).phase == TouchPhase.Began) {
-                        var a = 1;
                         Color c = sel1.color;
-                        c.a = a;
+                        c.a = 1;
                         sel1.color = c;
                         // Integer Random.Range(1, 9) yields 1 to 8, so this loads a scene named
                         // "1" through "8".
@@ -63,9 +62,8 @@ public class MenuSelector : MonoBehaviour
             if (Input.mousePosition.x > (Screen.width / 3)) {
                 if (Input.mousePosition.x < ((Screen.width / 3) * 2)) {
                     if (Input.GetTouch(0).phase == TouchPhase.Began) {
-                        var a = 1;
                         Color c = sel2.color;
-                        c.a = a;
+                        c.a = 1;
                         sel2.color = c;
                         Application.LoadLevel("Main");
                     }
@@ -74,9 +72,8 @@ public class MenuSelector : MonoBehaviour
             if (Input.mousePosition.x > ((Screen.width / 3) * 2)) {
                 if (Input.mousePosition.x < ((Screen.width / 3) * 3)) {
                     if (Input.GetTouch(0).phase == TouchPhase.Began) {
-                        var a = 1;
                         Color c = sel3.color;
-                        c.a = a;
+                        c.a = 1;
                         sel3.color = c;
                         Application.LoadLevel("Cards");
                     }

@@ -154,9 +154,8 @@ public class Timer : MonoBehaviour
         timer.text = "0";
 
         // Timeout counts as a loss: the der texture is made fully opaque to show it.
-        var a = 1;
         Color c = der.color;
-        c.a = a;
+        c.a = 1;
         der.color = c;
         // A missing "D" key reads as 0, so the first recorded loss stores 1; Save flushes before
         // the scene change so the count survives.
