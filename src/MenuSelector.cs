@@ -55,7 +55,7 @@ public class MenuSelector : MonoBehaviour
                         sel1.color = c;
                         // Integer Random.Range(1, 9) yields 1 to 8, so this loads a scene named
                         // "1" through "8".
-                        Application.LoadLevel(string.Empty + Mathf.Round(Random.Range(1, 9)));
+                        Application.LoadLevel(Random.Range(1, 9).ToString());
                     }
                 }
             }

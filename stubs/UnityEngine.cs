@@ -189,11 +189,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Round (float f)
-        {
-            return (float)Math.Round(f);
-        }
-
         public static float Abs (float f)
         {
             return Math.Abs(f);
