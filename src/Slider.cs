@@ -30,8 +30,7 @@ public class Slider : MonoBehaviour
             if (!(acts < 1)) {
                 // The card at the touched index sits at x 0, z 0; card 17 with index 15 sits at x
                 // 2.2, z 0.5, pushed back by distance.
-                transform.position = new Vector3((thiscard - ((Input.mousePosition.x * totalcards) / Screen.width)) * 1.1f, 0,
-                Mathf.Abs((thiscard - ((Input.mousePosition.x * totalcards) / Screen.width)) * 0.25f));
+                transform.position = new Vector3((thiscard - acts) * 1.1f, 0, Mathf.Abs((thiscard - acts) * 0.25f));
             }
         }
     }
